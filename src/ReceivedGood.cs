@@ -1117,3 +1117,74 @@ public partial class ControlesVolumetricosDIS {
         }
     }
 }
+
+/// <remarks/>
+[System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.0.30319.18020")]
+[System.SerializableAttribute]
+[System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.sat.gob.mx/esquemas/controlesvolumetricos")]
+public enum t_claveProductoPEMEX {
+    
+    /// <remarks/>
+    [System.Xml.Serialization.XmlEnumAttribute("32011")]
+    Item32011,
+    
+    /// <remarks/>
+    [System.Xml.Serialization.XmlEnumAttribute("32012")]
+    Item32012,
+    
+    /// <remarks/>
+    [System.Xml.Serialization.XmlEnumAttribute("34006")]
+    Item34006,
+    
+    /// <remarks/>
+    [System.Xml.Serialization.XmlEnumAttribute("34008")]
+    Item34008,
+}
+
+/// <remarks/>
+[System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.0.30319.18020")]
+[System.SerializableAttribute]
+[System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.sat.gob.mx/esquemas/controlesvolumetricos")]
+public enum ControlesVolumetricosVTAVTADetalleTipoDeRegistro {
+    
+    /// <remarks/>
+    A,
+    
+    /// <remarks/>
+    D,
+    
+    /// <remarks/>
+    J,
+    
+    /// <remarks/>
+    N,
+}
+
+/// <remarks/>
+[System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.0.30319.18020")]
+[System.SerializableAttribute]
+[System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.sat.gob.mx/esquemas/controlesvolumetricos")]
+public enum ControlesVolumetricosTQSEstadoTanque {
+    
+    /// <remarks/>
+    O,
+    
+    /// <remarks/>
+    F,
+}
+
+/// <remarks/>
+[System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.0.30319.18020")]
+[System.SerializableAttribute]
+[System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.sat.gob.mx/esquemas/controlesvolumetricos")]
+public enum ControlesVolumetricosRECRECDocumentosTipoDocumento {
+    
+    /// <remarks/>
+    CP,
+    
+    /// <remarks/>
+    PC,
+    
+    /// <remarks/>
+    RP,
+}

@@ -142,7 +142,7 @@ namespace CVLibreria
         /// <returns>Regresa TRUE en caso de ejecutarse el método de forma correcta, de lo contrario regresa FALSE</returns>
         public bool CovesActualizaVersion(string Version)
         {
-            bool Hecho = true;
+            bool Hecho = ActualizaConfiguracion("VersionProg21", Version);
             return Hecho;
         }
 

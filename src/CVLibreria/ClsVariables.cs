@@ -1,4 +1,8 @@
 using System;
+using System.Data;
+using System.Data.SqlClient;
+using System.Globalization;
+using System.Reflection;
 using System.Text;
 using IO = System.IO;
 using System.Security.Cryptography.X509Certificates;
@@ -25,6 +29,91 @@ namespace CVLibreria
                 GuardaLog(String.Format("{0} DESCRIPCIÓN DETALLADA: {1} {2}", Mensaje, Exeption.ToString(), InfoAdicional));
             else
                 GuardaLog(String.Format("{0} DESCRIPCIÓN DETALLADA: {1} {2}", Mensaje, "", InfoAdicional));
+        }
+        #endregion
+
+        #region Base de Datos
+        /// <summary>
+        /// Ejecuta en la Base de Datos CVES una consulta o un procedimiento almacenado con sus parámetros y regresa sus filas. Los errores llegan al que llama.
+        /// </summary>
+        public static DataTable Consultar(string Sql, CommandType Tipo, params SqlParameter[] Parametros)
+        {
+            DataTable Dt = new DataTable();
+            using (SqlConnection Conexion = new SqlConnection(strConexion))
+            using (SqlDataAdapter Adaptador = new SqlDataAdapter(Comando(Sql, Tipo, Conexion, Parametros)))
+            {
+                Adaptador.Fill(Dt);
+            }
+            return Dt;
+        }
+
+        /// <summary>
+        /// Ejecuta en la Base de Datos CVES una instrucción con sus parámetros y regresa el número de filas afectadas.
+        /// </summary>
+        public static int Ejecutar(string Sql, params SqlParameter[] Parametros)
+        {
+            using (SqlConnection Conexion = new SqlConnection(strConexion))
+            {
+                SqlCommand Cmd = Comando(Sql, CommandType.Text, Conexion, Parametros);
+                Conexion.Open();
+                return Cmd.ExecuteNonQuery();
+            }
+        }
+
+        static SqlCommand Comando(string Sql, CommandType Tipo, SqlConnection Conexion, SqlParameter[] Parametros)
+        {
+            SqlCommand Cmd = new SqlCommand(Sql, Conexion);
+            Cmd.CommandType = Tipo;
+            Cmd.CommandTimeout = TimeOutSegundos;
+            Cmd.Parameters.AddRange(Parametros);
+            return Cmd;
+        }
+
+        /// <summary>
+        /// Consulta las filas cuya fecha cae en el periodo de la transmisión: de su FechaInicio (incluida) a su FechaFin (excluida).
+        /// </summary>
+        /// <param name="Select">Inicio de la consulta hasta su FROM, por ejemplo "SELECT V.* FROM TblVentas V"</param>
+        /// <param name="Fecha">Columna con la fecha de cada fila</param>
+        /// <param name="Final">Resto de la consulta, por ejemplo su ORDER BY</param>
+        public static DataTable ConsultarPeriodo(string Select, string Fecha, string Final, int NumTransmision)
+        {
+            string Sql = string.Format("{0} JOIN TblTransmisiones T ON {1} >= T.FechaInicio AND {1} < T.FechaFin WHERE T.NumTransmision = @NumTransmision {2}", Select, Fecha, Final);
+            return Consultar(Sql, CommandType.Text, new SqlParameter("@NumTransmision", NumTransmision));
+        }
+
+        /// <summary>
+        /// Crea un objeto del XML por cada fila; cada columna llena la propiedad del mismo nombre, las demás se ignoran.
+        /// </summary>
+        public static T[] Llenar<T>(DataTable Dt) where T : new()
+        {
+            T[] Objetos = new T[Dt.Rows.Count];
+            for (int i = 0; i < Dt.Rows.Count; i++)
+            {
+                Objetos[i] = new T();
+                foreach (DataColumn Columna in Dt.Columns)
+                {
+                    PropertyInfo Propiedad = typeof(T).GetProperty(Columna.ColumnName);
+                    if (Propiedad != null)
+                        Propiedad.SetValue(Objetos[i], Convertir(Dt.Rows[i][Columna], Propiedad.PropertyType));
+                }
+            }
+            return Objetos;
+        }
+
+        /// <summary>
+        /// Convierte un valor de la base de datos al tipo del campo que llena; las claves pasan a su enumeración.
+        /// </summary>
+        public static object Convertir(object Valor, Type Tipo)
+        {
+            if (Tipo == typeof(t_claveProductoPEMEX))
+                return ToclaveProductoPEMEX(Valor.ToString());
+            if (Tipo == typeof(ControlesVolumetricosTQSEstadoTanque))
+                return ToestadoTanque(Valor.ToString());
+            if (Tipo == typeof(ControlesVolumetricosVTAVTADetalleTipoDeRegistro))
+                return ToVTATipoRegistro(Valor.ToString());
+            if (Tipo == typeof(ControlesVolumetricosRECRECDocumentosTipoDocumento))
+                return ToRECTipoDocumento(Valor.ToString());
+            return System.Convert.ChangeType(Valor, Tipo, CultureInfo.InvariantCulture);
         }
         #endregion
 
