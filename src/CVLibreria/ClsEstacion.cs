@@ -56,7 +56,7 @@ namespace CVLibreria
             try
             {
                 Hecho = ClsVariables.Ejecutar("UPDATE TblConfiguracion SET Valor = @Valor WHERE Variable = @Variable",
-                    new SqlParameter("@Valor", Valor ?? ""), new SqlParameter("@Variable", Variable)) > 0;
+                    new SqlParameter("@Valor", Valor), new SqlParameter("@Variable", Variable)) > 0;
             }
             catch (Exception ex)
             {

@@ -14,7 +14,7 @@ namespace CVLibreria.Tests
     public sealed class Estacion : IDisposable
     {
         public readonly ServidorTds Servidor = new ServidorTds();
-        public readonly string Servidor_;
+        public readonly string Direccion;
         public readonly string Dir = Directory.CreateTempSubdirectory("cv").FullName;
         public readonly CV Cv;
 
@@ -22,8 +22,8 @@ namespace CVLibreria.Tests
         {
             Servidor.EjecutarScript(File.ReadAllText("CVES.sql"));
             Servidor.EjecutarScript(File.ReadAllText("Estacion.sql"));
-            Servidor_ = "127.0.0.1," + Servidor.Iniciar(0);
-            Cv = new CV("CVES", Servidor_);
+            Direccion = "127.0.0.1," + Servidor.Iniciar(0);
+            Cv = new CV("CVES", Direccion);
             Cv.ConfiguracionCV = new CV.ClsConfiguracionCV { DirBitacora = Path.Combine(Dir, "bitacora") };
         }
 
@@ -32,7 +32,7 @@ namespace CVLibreria.Tests
         /// </summary>
         public object Valor(string Sql)
         {
-            using (SqlConnection Conexion = new SqlConnection("data source=" + Servidor_ + ";initial catalog=CVES;user id=SqlAdmin;password=x"))
+            using (SqlConnection Conexion = new SqlConnection("data source=" + Direccion + ";initial catalog=CVES;user id=SqlAdmin;password=x"))
             using (SqlCommand Comando = new SqlCommand(Sql, Conexion))
             {
                 Conexion.Open();
