@@ -263,7 +263,7 @@ namespace CVLibreria
         /// <returns>Regresa TRUE en caso de ejecutarse el método de forma correcta, de lo contrario regresa FALSE</returns>
         public bool CovesPrep(DateTime FechaInicio, DateTime FechaFin)
         {
-            bool Hecho = true;
+            bool Hecho = false;
             bool HuboError = false;
             DateTime _FechaInicio;
             DateTime _FechaFin;
@@ -277,6 +277,7 @@ namespace CVLibreria
                 {
                     if (Objeto.vxcprep(FechaInicio, FechaFin))
                     {
+                        Hecho = true;
                         // Sorting by fecha is required because consecutive rows of the view are
                         // read as interval boundaries below.
                         Objeto.DtResultados.DefaultView.Sort = "fecha";
@@ -291,8 +292,8 @@ namespace CVLibreria
                             do
                             {
                                 // ttcvx is fetched again for every row. If tcvxGet or vxprep
-                                // fails, the row is skipped with no log line, and i still
-                                // advances.
+                                // fails, the row is skipped with no log line, i still advances
+                                // and the method reports failure.
                                 if (Objeto.tcvxGet())
                                 {
                                     #region REMANENTES
@@ -318,6 +319,7 @@ namespace CVLibreria
                                     if (Objeto.vxprep(ClsVariables.Configuracion.NumES, _FechaInicio, _FechaFin))
                                     {
                                         string Log = "";
+                                        HuboError = false;
                                         #region GASOLINAS
                                         // j runs 1 to 3 and selects the pairs xm/remm, xp/remp and
                                         // xd/remd. The same j goes to vx and tcvxUpdate, so the
@@ -372,11 +374,11 @@ namespace CVLibreria
                                             {
                                                 Log = string.Format("{0},0", Log);
                                                 HuboError = true;
+                                                Hecho = false;
                                             }
                                         }
-                                        // HuboError is local to this call and never reset between
-                                        // intervals. Once one vx fails, every later log line in
-                                        // the same call also carries the "Vx Err:" prefix.
+                                        // HuboError is reset for each interval, so only an interval
+                                        // where a vx call failed carries the "Vx Err:" prefix.
                                         if (HuboError)
                                             Log = string.Format("Vx Err: {0}", Log);
                                         else
@@ -384,7 +386,11 @@ namespace CVLibreria
                                         ClsVariables.GuardaLog(Log);
                                         #endregion
                                     }
+                                    else
+                                        Hecho = false;
                                 }
+                                else
+                                    Hecho = false;
                                 i++;
                             } while (i < View.Count);
                         }

@@ -264,7 +264,7 @@ namespace CVLibreria
             // A missing file gives null rather than an exception.
             if (!IO.File.Exists(filename)) return null;
 
-            IO.Stream instream = new IO.FileStream(filename, IO.FileMode.Open);
+            IO.Stream instream = new IO.FileStream(filename, IO.FileMode.Open, IO.FileAccess.Read, IO.FileShare.ReadWrite);
             int len = (int)instream.Length;
             Byte[] buffer = new Byte[len];
             instream.Seek(0, IO.SeekOrigin.Begin);
@@ -280,7 +280,7 @@ namespace CVLibreria
         {
             if (!IO.File.Exists(filename)) return null;
 
-            IO.Stream instream = new IO.FileStream(filename, IO.FileMode.Open);
+            IO.Stream instream = new IO.FileStream(filename, IO.FileMode.Open, IO.FileAccess.Read, IO.FileShare.ReadWrite);
             int len = (int)instream.Length;
             Byte[] buffer = new Byte[len];
             instream.Seek(0, IO.SeekOrigin.Begin);

@@ -109,6 +109,17 @@ namespace CVLibreria.Tests
             }
         }
 
+        [Fact]
+        public void Preparativos_SinProcedimientosRegresaFalse()
+        {
+            using (Estacion Es = new Estacion())
+            {
+                // El sustituto no tiene los procedimientos de la estación: VerificarTCVX falla.
+                Assert.True(Es.Cv.CovesConfiguracion());
+                Assert.False(Es.Cv.CovesPrep(new DateTime(2026, 12, 1), new DateTime(2026, 12, 2)));
+            }
+        }
+
         static int[] Numeros(DataTable Dt)
         {
             return Dt.Rows.Cast<DataRow>().Select(Fila => Convert.ToInt32(Fila["NumTransmision"])).ToArray();
