@@ -26,31 +26,31 @@ namespace CVLibreria
 
         string strConexion = "data source=@SERVIDORSQL;initial catalog=@BASEDATOS;persist security info=True;password=<SQL_PASSWORD>;user id=SqlAdmin;packet size=4096";
 
-        private int m;
+        private int _NumTransmision;
         public int NumTransmision
         {
             get
             {
-                return m;
+                return _NumTransmision;
             }
 
             set
             {
-                m = value;
+                _NumTransmision = value;
             }
         }
 
-        private DateTime n;
+        private DateTime _SiguienteFecha;
         public DateTime SiguienteFecha
         {
             get
             {
-                return n;
+                return _SiguienteFecha;
             }
 
             set
             {
-                n = value;
+                _SiguienteFecha = value;
             }
         }
 
